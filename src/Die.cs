@@ -7,10 +7,7 @@ class Die
 {
     int sides;
     System.Random rnd = new System.Random();
-    /// <summary>
-    /// Private, so instances can only be created inside this class.
-    /// </summary>
-    private Die(int sides)
+    public Die(int sides)
     {
         this.sides = sides;
     }

@@ -13,9 +13,7 @@ public class GenerateSkeletonScript : MonoBehaviour
     private void SpawnSkeleton()
     {
         GameObject spawned = Instantiate(skeletonPrefab, new Vector3(), Quaternion.identity);
-        // Viewport coordinates run from 0 to 1 across the screen, so the spawn point lands near
-        // the world origin.
-        Vector3 mousePosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+        Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Depth is set just past the near clip plane from the camera's z.
         mousePosition.z = Camera.main.transform.position.z + Camera.main.nearClipPlane;
         spawned.transform.position = mousePosition;

@@ -13,9 +13,9 @@ public class NewSkeletonSpriteScript : MonoBehaviour
         // Only set through isDragged; nothing here clears it once set.
         if (dragged)
         {
-            // Screen pixels are written straight into world position, so this tracks the cursor
-            // only where the two spaces coincide.
-            transform.position = Input.mousePosition;
+            Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            mousePosition.z = transform.position.z;
+            transform.position = mousePosition;
         }
     }
 
