@@ -5,7 +5,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     public class SerializeField : Attribute { }
-    public class GraphicsBuffer { }
     public record struct Vector2(float x, float y)
     {
         public static Vector2 down => new(0, -1);
