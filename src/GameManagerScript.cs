@@ -43,10 +43,7 @@ using UnityEngine;
         {
             // Null when the live virtual camera is not a CinemachineVirtualCamera, such as a blend
             // or another camera type.
-            CinemachineVirtualCamera activeCamera = camBrain.ActiveVirtualCamera as CinemachineVirtualCamera;
-            {
-                return activeCamera;
-            }
+            return camBrain.ActiveVirtualCamera as CinemachineVirtualCamera;
          
         }
 

@@ -39,7 +39,7 @@ public class GridManager : MonoBehaviour
                 // Keys are exact integer Vector2 values, so lookups must use whole coordinates.
                 tiles[new Vector2(x, y)] = spawnedTile;
 
-                (getTargetGroup()).AddMember(spawnedTile.transform,1f,0);
+                getTargetGroup().AddMember(spawnedTile.transform,1f,0);
 
                 spawnedTile.transform.SetParent(gridContainer.transform);
 

@@ -30,12 +30,12 @@ public class Tile : MonoBehaviour, IDropHandler
         if (Input.GetMouseButtonUp(0))
         {
             // Fails if the manager instance or active virtual camera is null.
-            CinemachineVirtualCamera vCam = GameManagerScript.getInstance().getActiveCamera().GetComponent<CinemachineVirtualCamera>();
+            CinemachineVirtualCamera vCam = GameManagerScript.getInstance().getActiveCamera();
             vCam.Follow = transform;
         }
         else if (Input.GetMouseButtonUp(1))
         {
-            CinemachineVirtualCamera vCam = GameManagerScript.getInstance().getActiveCamera().GetComponent<CinemachineVirtualCamera>();
+            CinemachineVirtualCamera vCam = GameManagerScript.getInstance().getActiveCamera();
             vCam.Follow = GameManagerScript.getInstance().getGridTargetGroup().transform;
 
         }
