@@ -18,7 +18,7 @@ public class GenerateSkeletonScript : MonoBehaviour
         mousePosition.z = Camera.main.transform.position.z + Camera.main.nearClipPlane;
         spawned.transform.position = mousePosition;
         // The skeleton follows the mouse from the moment it spawns.
-        spawned.GetComponent<NewSkeletonSpriteScript>().isDragged(true);
+        spawned.GetComponent<NewSkeletonSpriteScript>().setDragged(true);
 
     }
 }

@@ -10,7 +10,7 @@ public class NewSkeletonSpriteScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Only set through isDragged; nothing here clears it once set.
+        // Only set through setDragged; nothing here clears it once set.
         if (dragged)
         {
             Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -20,7 +20,7 @@ public class NewSkeletonSpriteScript : MonoBehaviour
     }
 
 
-   internal void isDragged(bool value)
+   internal void setDragged(bool value)
     {
         dragged = value;
     }
